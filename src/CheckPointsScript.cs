@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CheckPointsScript : MonoBehaviour {
+
+    Text cashText ;
+	/// <summary>
+	/// This field is static, so it outlives the scene. Start zeroes it on every load.
+	/// </summary>
+	public static float cashPrice ;
+	bool chakpoint;
+
+	GameObject Controls; 
+	AudioSource ad;
+	AudioSource ad1;
+
+	bool gameEnd;
+
+	// Use this for initialization
+	void Start () {
+		gameEnd = false;
+		ad = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource> ();
+		ad1 = GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ();
+		Controls = GameObject.Find ("Controls");
+		chakpoint = false;
+		 cashPrice = 0;
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+	void OnTriggerEnter(Collider other)
+	{
+		if (other.gameObject.tag == "checkpointlight") {
+			// The light is disabled so each checkpoint fires once. chakpoint then stays true for
+			// one second.
+			other.gameObject.SetActive (false);
+
+			chakpoint = true;
+			ad1.Play ();
+			Invoke ("ReseTimeFun", 1f);
+	   }
+	}
+
+	void ReseTimeFun()
+	{
+		chakpoint = false;
+	}
+
+	void OnCollisionEnter(Collision col)
+	{
+		if(col.gameObject.tag == "Hurdle" )
+	   {
+			// gameEnd ensures only the first hurdle hit ends the run. Child 3 of the selected car
+			// is switched on, so the car's child order matters.
+			if (!gameEnd) {
+				VehicleManager.SelectedCar.transform.GetChild (3).gameObject.SetActive (true);
+				VehicleManager.SelectedCar.GetComponent<Rigidbody> ().isKinematic = true;
+				ad.Play ();
+				Controls.SetActive (false);
+
+				gameEnd = true;
+				GamePlayScript.GameStart = false;
+				// The fail flow starts one second later, after the lose sound has started.
+				Invoke ("GameFail", 1f);
+			}
+		}
+	}
+	void GameFail()
+	{
+		print ("Failllll");
+		FindObjectOfType<GamePlayScript> ().ShowGameOver ();
+	}
+}
