@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
+using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
@@ -18,6 +19,7 @@ public abstract class Play
 		PlayerPrefs.DeleteAll ();
 		Advertisement.ready = true;
 		Advertisement.result = ShowResult.Finished;
+		CrossPlatformInputManager.SetButtonUp ("Fire3");
 		Console.SetOut (output);
 	}
 
