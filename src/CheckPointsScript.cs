@@ -11,16 +11,16 @@ public class CheckPointsScript : MonoBehaviour {
 	bool chakpoint;
 
 	GameObject Controls; 
-	AudioSource ad;
-	AudioSource ad1;
+	AudioSource loseSound;
+	AudioSource checkpointSound;
 
 	bool gameEnd;
 
 	// Use this for initialization
 	void Start () {
 		gameEnd = false;
-		ad = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource> ();
-		ad1 = GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ();
+		loseSound = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource> ();
+		checkpointSound = GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ();
 		Controls = GameObject.Find ("Controls");
 		chakpoint = false;
 		 cashPrice = 0;
@@ -40,7 +40,7 @@ public class CheckPointsScript : MonoBehaviour {
 			other.gameObject.SetActive (false);
 
 			chakpoint = true;
-			ad1.Play ();
+			checkpointSound.Play ();
 			Invoke ("ReseTimeFun", 1f);
 	   }
 	}
@@ -59,7 +59,7 @@ public class CheckPointsScript : MonoBehaviour {
 			if (!gameEnd) {
 				VehicleManager.SelectedCar.transform.GetChild (3).gameObject.SetActive (true);
 				VehicleManager.SelectedCar.GetComponent<Rigidbody> ().isKinematic = true;
-				ad.Play ();
+				loseSound.Play ();
 				Controls.SetActive (false);
 
 				gameEnd = true;

@@ -5,7 +5,7 @@ using UnityStandardAssets.CrossPlatformInput;
 
 public class pointScript : MonoBehaviour
 {
-    AudioSource ad1, ad2, ad3;
+    AudioSource checkpointSound, winSound, loseSound;
     private int nextPoint = 0;
     public static bool over;
     private LevelsHandlerScript lv;
@@ -27,9 +27,9 @@ public class pointScript : MonoBehaviour
     {
         lv = FindObjectOfType<LevelsHandlerScript>();
         gm = FindObjectOfType<GamePlayScript>();
-        ad1 = GameObject.Find("checkPointSoundEffect").GetComponent<AudioSource>();
-        ad2 = GameObject.Find("winerSoundEffect").GetComponent<AudioSource>();
-        ad3 = GameObject.Find("LoseAudioEffect").GetComponent<AudioSource>();
+        checkpointSound = GameObject.Find("checkPointSoundEffect").GetComponent<AudioSource>();
+        winSound = GameObject.Find("winerSoundEffect").GetComponent<AudioSource>();
+        loseSound = GameObject.Find("LoseAudioEffect").GetComponent<AudioSource>();
         nextPoint = 0;
         over = false;
         chekcOver = false;
@@ -85,7 +85,7 @@ public class pointScript : MonoBehaviour
             other.gameObject.SetActive(false);
             LevelsHandlerScript.point++;
             lv.EnableNextPoint();
-            ad1.Play();
+            checkpointSound.Play();
         }
 
         // Tracks after a win or failure are ignored; checkpoints above are still counted
@@ -98,7 +98,7 @@ public class pointScript : MonoBehaviour
                 FindObjectOfType<GamePlayScript>().ShowGameComplete();
                 over = true;
                 chekcOver = true;
-                ad2.Play();
+                winSound.Play();
                 other.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 
 
@@ -147,7 +147,7 @@ public class pointScript : MonoBehaviour
         chekcOver = true;
         over = true;
         timlimit = true;
-        ad3.Play();
+        loseSound.Play();
 
         ShowStuntDialouge();
 
