@@ -221,7 +221,7 @@ public class BusSelectionScript : MonoBehaviour
 	/// </summary>
 	public void BusStatus(int busNumber)
 	{
-		SelectedVideStatus ();
+		SelectedVideoStatus ();
 		if (busNumber != 1) {
 			var productValue = PlayerPrefs.GetInt ("Bus" + busNumber + "Status");
 			if (productValue == 0) {
@@ -333,7 +333,7 @@ public class BusSelectionScript : MonoBehaviour
     /// for car 4) with its remaining count. This happens only while the rewarded placement is
     /// ready.
     /// </summary>
-    void SelectedVideStatus()
+    void SelectedVideoStatus()
     {
 		if (Advertisement.IsReady("rewardedVideo"))
 		{

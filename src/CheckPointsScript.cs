@@ -8,7 +8,7 @@ public class CheckPointsScript : MonoBehaviour {
 	/// This field is static, so it outlives the scene. Start zeroes it on every load.
 	/// </summary>
 	public static float cashPrice ;
-	bool chakpoint;
+	bool checkpointPassed;
 
 	GameObject Controls; 
 	AudioSource loseSound;
@@ -22,7 +22,7 @@ public class CheckPointsScript : MonoBehaviour {
 		loseSound = GameObject.Find ("LoseAudioEffect").GetComponent<AudioSource> ();
 		checkpointSound = GameObject.Find ("checkPointSoundEffect").GetComponent<AudioSource> ();
 		Controls = GameObject.Find ("Controls");
-		chakpoint = false;
+		checkpointPassed = false;
 		 cashPrice = 0;
 	}
 	
@@ -35,19 +35,19 @@ public class CheckPointsScript : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		if (other.gameObject.tag == "checkpointlight") {
-			// The light is disabled so each checkpoint fires once. chakpoint then stays true for
+			// The light is disabled so each checkpoint fires once. checkpointPassed then stays true for
 			// one second.
 			other.gameObject.SetActive (false);
 
-			chakpoint = true;
+			checkpointPassed = true;
 			checkpointSound.Play ();
-			Invoke ("ReseTimeFun", 1f);
+			Invoke ("ResetCheckpointPassed", 1f);
 	   }
 	}
 
-	void ReseTimeFun()
+	void ResetCheckpointPassed()
 	{
-		chakpoint = false;
+		checkpointPassed = false;
 	}
 
 	void OnCollisionEnter(Collision col)

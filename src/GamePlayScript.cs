@@ -144,7 +144,7 @@ public class GamePlayScript : MonoBehaviour {
 		else if (GameStart && !GameComplete && currentTime <= 0)
             {
 			FindObjectOfType<pointScript> ().ShowStuntDialouge ();
-			pointScript.timlimit = true;
+			pointScript.timeLimit = true;
                 print("CALLLLL");
                 GameComplete = true;
             }

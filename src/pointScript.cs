@@ -13,12 +13,12 @@ public class pointScript : MonoBehaviour
 
     public GameObject StuntFailedDialouge;
     public Image videoBar;
-    public static bool timlimit;
+    public static bool timeLimit;
     public GameObject VideoBTN;
 
 
 
-    public static bool chekcOver;
+    public static bool checkOver;
 
     /// <summary>
     /// All flags are static and shared, so each enable resets them for a fresh run.
@@ -32,8 +32,8 @@ public class pointScript : MonoBehaviour
         loseSound = GameObject.Find("LoseAudioEffect").GetComponent<AudioSource>();
         nextPoint = 0;
         over = false;
-        chekcOver = false;
-        timlimit = false;
+        checkOver = false;
+        timeLimit = false;
     }
 
     private void Update()
@@ -45,7 +45,7 @@ public class pointScript : MonoBehaviour
 
         // At 0.1 per second the bar fills from 0 to 1 in about 10 seconds; FillTimeAgain resets it
         // to 0, restarting the countdown.
-        if (timlimit)
+        if (timeLimit)
         {
             videoBar.fillAmount += 0.1f * Time.deltaTime;
         }
@@ -59,9 +59,9 @@ public class pointScript : MonoBehaviour
             StuntFailedDialouge.SetActive(false);
 
             over = false;
-            // chekcOver stays true so later triggers cannot reopen the win or failure paths after
+            // checkOver stays true so later triggers cannot reopen the win or failure paths after
             // the game ends.
-            chekcOver = true;
+            checkOver = true;
         }
     }
 
@@ -90,14 +90,14 @@ public class pointScript : MonoBehaviour
 
         // Tracks after a win or failure are ignored; checkpoints above are still counted
         // regardless of state.
-        if (!over && !chekcOver)
+        if (!over && !checkOver)
         {
             Debug.Log("OVERRRRR" + over);
             if (other.gameObject.tag == "finalPos")
             {
                 FindObjectOfType<GamePlayScript>().ShowGameComplete();
                 over = true;
-                chekcOver = true;
+                checkOver = true;
                 winSound.Play();
                 other.gameObject.transform.GetChild(0).gameObject.SetActive(true);
 
@@ -135,7 +135,7 @@ public class pointScript : MonoBehaviour
 
     /// <summary>
     /// Sets "over" so the bar-full check in Update can end the game, and starts the countdown
-    /// through timlimit.
+    /// through timeLimit.
     /// </summary>
     void GameOverFun()
     {
@@ -144,9 +144,9 @@ public class pointScript : MonoBehaviour
         GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>().SetBool("Death", true);
         GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>().SetBool("det", false);
 
-        chekcOver = true;
+        checkOver = true;
         over = true;
-        timlimit = true;
+        timeLimit = true;
         loseSound.Play();
 
         ShowStuntDialouge();
