@@ -319,7 +319,6 @@ public class BusSelectionScript : MonoBehaviour
 		// Car 1 passes even when Bus1Status was never written.
 		if (productValue == 1 || currentCar == 1) {
 			PlayerPrefs.SetInt ("SelectedCar", currentCar);
-			var clevel = PlayerPrefs.GetInt ("C_Level");
 			Loading.SetActive (true);
 			Application.LoadLevel("LevelSelection");
 		}
