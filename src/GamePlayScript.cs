@@ -170,17 +170,17 @@ public class GamePlayScript : MonoBehaviour {
 	{    
 		Invoke ("GameOverFun", 1f);
 		Debug.Log ("ShowAD _ Game OVer");
-		var v = PlayerPrefs.GetInt ("AdInter");
+		var adCount = PlayerPrefs.GetInt ("AdInter");
 		// AdInter parity alternates networks across sessions: even values show Google, odd values
 		// show Chartboost.
-		if (v % 2 == 0) {
+		if (adCount % 2 == 0) {
 			google_ads.ShowInterstitial ();
 		}else{
 			Chartboost.showInterstitial (CBLocation.GameOver);
 			Debug.Log ("Show Chartboost ad Game Over");
 		}
-		v++;
-		PlayerPrefs.SetInt ("AdInter", v);
+		adCount++;
+		PlayerPrefs.SetInt ("AdInter", adCount);
 	}
 	void GameOverFun()
 	{
@@ -262,9 +262,9 @@ public class GamePlayScript : MonoBehaviour {
 		// Pausing freezes time. Adcall1 parity picks the ad: even values show Unity Ads if ready,
 		// otherwise Google; odd values show Chartboost.
 		Time.timeScale = 0;
-		var cod = PlayerPrefs.GetInt ("Adcall1");
+		var adCount = PlayerPrefs.GetInt ("Adcall1");
 		PauseDialouge.SetActive (true);
-		if (cod % 2 == 0) {
+		if (adCount % 2 == 0) {
 
 			if (Advertisement.IsReady ()) {
 
@@ -282,8 +282,8 @@ public class GamePlayScript : MonoBehaviour {
 			print ("Show Chartboost on Pause");
 			Chartboost.showInterstitial (CBLocation.Pause);
 		}
-		cod++;
-		PlayerPrefs.SetInt ("Adcall1", cod);
+		adCount++;
+		PlayerPrefs.SetInt ("Adcall1", adCount);
     }
 
 	public void NitroClicked(bool status)
